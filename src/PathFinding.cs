@@ -39,7 +39,7 @@ public class PathFinding : MonoBehaviour
             // cumulative from the start.
             Count = CurrNode.Distance;
             
-            SuggestUI.GetComponent<Text>().text = "Picking Node " + CurrNode.GetComponent<Node>().Number;
+            SuggestUI.GetComponent<Text>().text = "Picking Node " + CurrNode.Number;
         }
     }
 
@@ -82,7 +82,7 @@ public class PathFinding : MonoBehaviour
             {
                 // Suggest UI
                 State = EState.Collide;
-                SuggestUI.GetComponent<Text>().text = "Press Space to pick Node " + other.GetComponent<Node>().Number;
+                SuggestUI.GetComponent<Text>().text = "Press Space to pick Node " + CurrNode.Number;
                 SuggestUI.SetActive(true);
             }
             
