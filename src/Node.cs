@@ -20,8 +20,7 @@ public class Node : MonoBehaviour
 
     public void PrintNode()
     {
-        string plog = "Node " + Number + " : Dist " + Distance;
-        Debug.Log(plog);
+        Debug.Log("Node " + Number + " : Dist " + Distance);
     }
 
     public void SetVisited(bool val)
